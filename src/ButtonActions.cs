@@ -78,6 +78,11 @@ public class ButtonActions : MonoBehaviour
 
 	public void Restore()
 	{
+		GoogleIAB.queryInventory(new string[]
+		{
+			"com.ant.simulator.kids.game.noads",
+			"com.ant.simulator.kids.game.unlockants"
+		});
 		global::UnityEngine.Debug.Log("Restore");
 	}
 }

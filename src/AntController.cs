@@ -197,7 +197,7 @@ public class AntController : MonoBehaviour
 		}
 		if (Col.collider.tag == "object")
 		{
-			base.transform.localRotation = Quaternion.Euler(0f, base.transform.localRotation.y + 0.4f, 0f);
+			base.transform.localRotation = Quaternion.Euler(0f, base.transform.localRotation.eulerAngles.y + 0.4f, 0f);
 		}
 	}
 

@@ -291,8 +291,9 @@ public class GameTests
         Host.Hit("fruit");
         Assert.Equal("1 / 2", Text("TargetText"));
         Assert.True(Find("Effect").GetComponent<ParticleSystem>().isPlaying);
+        Host.Hold(KeyCode.LeftArrow, 0.5f);
         Host.Hit("object");
-        Assert.NotEqual(0f, Find("Ant1").transform.eulerAngles.y);
+        Assert.Equal(348.4f, Find("Ant1").transform.eulerAngles.y, 1);
         Host.Hit("fruit");
         Assert.Equal("2 / 2", Text("TargetText"));
         Host.Run(0.9f);
@@ -329,6 +330,9 @@ public class GameTests
         Assert.Equal("0 / 2", Text("TargetText"));
         Host.Hit("fruit");
         Assert.Equal("0 / 2", Text("TargetText"));
+        Host.Hold(KeyCode.RightArrow, 0.5f);
+        Host.Hit("object");
+        Assert.Equal(12.4f, Find("Ant").transform.eulerAngles.y, 1);
         Host.Hit("sweet");
         Host.Hit("sweet");
         Assert.Equal("2 / 2", Text("TargetText"));

@@ -24,8 +24,8 @@ public class AntSelectionButtonActions : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("TotalAntsUnlocked", 1);
 		}
-		int @int = PlayerPrefs.GetInt("TotalAntsUnlocked");
-		if (@int >= 7)
+		int totalAntsUnlocked = PlayerPrefs.GetInt("TotalAntsUnlocked");
+		if (totalAntsUnlocked >= 7)
 		{
 			this.Lock2.SetActive(false);
 			this.Lock3.SetActive(false);
@@ -52,11 +52,11 @@ public class AntSelectionButtonActions : MonoBehaviour
 
 	public void AntSelNext()
 	{
-		Text component = GameObject.Find("AntFlyStatus").GetComponent<Text>();
-		GameObject gameObject = GameObject.Find("Ants");
-		if (gameObject.transform.localPosition.x == 0f)
+		Text flyStatusText = GameObject.Find("AntFlyStatus").GetComponent<Text>();
+		GameObject ants = GameObject.Find("Ants");
+		if (ants.transform.localPosition.x == 0f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-20,
@@ -67,7 +67,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 2);
@@ -78,9 +78,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -20f)
+		else if (ants.transform.localPosition.x == -20f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-40,
@@ -91,7 +91,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 3);
@@ -102,9 +102,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -40f)
+		else if (ants.transform.localPosition.x == -40f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-60,
@@ -115,7 +115,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 4);
@@ -126,9 +126,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -60f)
+		else if (ants.transform.localPosition.x == -60f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-80,
@@ -139,7 +139,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : YES";
+			flyStatusText.text = "Can Fly : YES";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 5);
@@ -150,9 +150,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -80f)
+		else if (ants.transform.localPosition.x == -80f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-100,
@@ -163,7 +163,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : YES";
+			flyStatusText.text = "Can Fly : YES";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 6);
@@ -174,9 +174,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -100f)
+		else if (ants.transform.localPosition.x == -100f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-120,
@@ -187,7 +187,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : YES";
+			flyStatusText.text = "Can Fly : YES";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 7);
@@ -202,11 +202,11 @@ public class AntSelectionButtonActions : MonoBehaviour
 
 	public void AntSelPrev()
 	{
-		GameObject gameObject = GameObject.Find("Ants");
-		Text component = GameObject.Find("AntFlyStatus").GetComponent<Text>();
-		if (gameObject.transform.localPosition.x == -20f)
+		GameObject ants = GameObject.Find("Ants");
+		Text flyStatusText = GameObject.Find("AntFlyStatus").GetComponent<Text>();
+		if (ants.transform.localPosition.x == -20f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				0,
@@ -217,13 +217,13 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			PlayerPrefs.SetInt("CurrentAnt", 1);
 			this.PlayButton.SetActive(true);
 		}
-		else if (gameObject.transform.localPosition.x == -40f)
+		else if (ants.transform.localPosition.x == -40f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-20,
@@ -234,7 +234,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 2);
@@ -245,9 +245,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -60f)
+		else if (ants.transform.localPosition.x == -60f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-40,
@@ -258,7 +258,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 3);
@@ -269,9 +269,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -80f)
+		else if (ants.transform.localPosition.x == -80f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-60,
@@ -282,7 +282,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : NO";
+			flyStatusText.text = "Can Fly : NO";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 4);
@@ -293,9 +293,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -100f)
+		else if (ants.transform.localPosition.x == -100f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-80,
@@ -306,7 +306,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : YES";
+			flyStatusText.text = "Can Fly : YES";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 5);
@@ -317,9 +317,9 @@ public class AntSelectionButtonActions : MonoBehaviour
 				this.PlayButton.SetActive(false);
 			}
 		}
-		else if (gameObject.transform.localPosition.x == -120f)
+		else if (ants.transform.localPosition.x == -120f)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(ants, iTween.Hash(new object[]
 			{
 				"x",
 				-100,
@@ -330,7 +330,7 @@ public class AntSelectionButtonActions : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			component.text = "Can Fly : YES";
+			flyStatusText.text = "Can Fly : YES";
 			if (PlayerPrefs.GetInt("TotalAntsUnlocked") >= 7)
 			{
 				PlayerPrefs.SetInt("CurrentAnt", 6);

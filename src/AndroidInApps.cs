@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
@@ -13,10 +12,10 @@ public class AndroidInApps : MonoBehaviour
 		AndroidInApps.obj = this;
 		string base64EncodedPublicKey = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 		GoogleIAB.init(base64EncodedPublicKey);
-		GoogleIABManager.purchaseSucceededEvent += new Action<GooglePurchase>(this.purchaseSucceededEvent);
-		GoogleIABManager.purchaseFailedEvent += new Action<string, int>(this.purchaseFailedEvent);
-		GoogleIABManager.queryInventorySucceededEvent += new Action<List<GooglePurchase>, List<GoogleSkuInfo>>(this.queryInventorySucceededEvent);
-		GoogleIABManager.queryInventoryFailedEvent += new Action<string>(this.queryInventoryFailedEvent);
+		GoogleIABManager.purchaseSucceededEvent += this.purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += this.purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent += this.queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent += this.queryInventoryFailedEvent;
 		string[] skus = new string[]
 		{
 			"com.ant.simulator.kids.game.noads",
@@ -56,13 +55,13 @@ public class AndroidInApps : MonoBehaviour
 		Debug.Log(string.Format("queryInventorySucceededEvent. total purchases: {0}, total skus: {1}", purchases.Count, skus.Count));
 		Utils.logObject(purchases);
 		Utils.logObject(skus);
-		foreach (GooglePurchase current in purchases)
+		foreach (GooglePurchase purchase in purchases)
 		{
-			if (current.productId == "com.ant.simulator.kids.game.noads")
+			if (purchase.productId == "com.ant.simulator.kids.game.noads")
 			{
 				PlayerPrefs.SetInt("NoAdsBuy", 1);
 			}
-			if (current.productId == "com.ant.simulator.kids.game.unlockants")
+			if (purchase.productId == "com.ant.simulator.kids.game.unlockants")
 			{
 				PlayerPrefs.SetInt("TotalAntsUnlocked", 7);
 			}

@@ -13,13 +13,13 @@ public class ButtonActions : MonoBehaviour
 	public void MoreGames()
 	{
 		GameConfigs.mee.ShowMoreGames();
-		global::UnityEngine.Debug.Log("More Games");
+		Debug.Log("More Games");
 	}
 
 	public void Rate()
 	{
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.antsimulator");
-		global::UnityEngine.Debug.Log("Rate");
+		Debug.Log("Rate");
 	}
 
 	public void Home()
@@ -67,13 +67,13 @@ public class ButtonActions : MonoBehaviour
 	public void NoAds()
 	{
 		GoogleIAB.purchaseProduct("com.ant.simulator.kids.game.noads");
-		global::UnityEngine.Debug.Log("No Ads");
+		Debug.Log("No Ads");
 	}
 
 	public void UnlockAnts()
 	{
 		GoogleIAB.purchaseProduct("com.ant.simulator.kids.game.unlockants");
-		global::UnityEngine.Debug.Log("unlock ants");
+		Debug.Log("unlock ants");
 	}
 
 	public void Restore()
@@ -83,6 +83,6 @@ public class ButtonActions : MonoBehaviour
 			"com.ant.simulator.kids.game.noads",
 			"com.ant.simulator.kids.game.unlockants"
 		});
-		global::UnityEngine.Debug.Log("Restore");
+		Debug.Log("Restore");
 	}
 }
